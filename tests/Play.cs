@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps its scene in static state, so the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the example does, from empty PlayerPrefs in a file of its own, and plays
+/// typed lines through it, keeping what it prints.
+/// </summary>
+public abstract class Play : IDisposable
+{
+    static readonly string prefs = Path.Combine(Path.GetTempPath(), "sniper-test-prefs.txt");
+
+    readonly StringWriter printed = new StringWriter();
+
+    protected Play()
+    {
+        PlayerPrefs.path = prefs;
+        File.Delete(prefs);
+        AdManager.manager.shown = 0;
+        Console.SetOut(printed);
+        Program.Start();
+    }
+
+    public void Dispose() => File.Delete(prefs);
+
+    protected string Printed => printed.ToString();
+
+    protected static void Do(params string[] lines) => Array.ForEach(lines, Program.Do);
+
+    protected static GameObject Find(string name) => Engine.objects.Find(g => g.name == name);
+
+    protected static bool Shown(string name) => Find(name)?.activeInHierarchy == true;
+
+    /// <summary>Press, drag the aim from straight ahead onto the named object, and release.</summary>
+    protected static void ShootAt(string name)
+    {
+        Vector3 d = Find(name).transform.position - new Vector3(0, 1.5f, 0);
+        double right = Math.Atan2(d.x, d.z) * 180 / Math.PI, up = Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI;
+        Do("press", FormattableString.Invariant($"drag {right} {up}"), "release");
+    }
+}
