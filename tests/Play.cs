@@ -31,6 +31,36 @@ public abstract class Play : IDisposable
 
     protected static void Do(params string[] lines) => Array.ForEach(lines, Program.Do);
 
+    /// <summary>Into the level from the title; a tap ends the frozen intro and fires straight ahead.</summary>
+    protected static void Level(bool tap = false)
+    {
+        Do("click TapToStart", "wait 0.05");
+        if (tap)
+        {
+            Do("press", "release");
+        }
+    }
+
+    /// <summary>Runs frames until the condition holds, for at most ten seconds.</summary>
+    protected static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 600 && !condition(); i++)
+        {
+            Engine.Frame(1 / 60f);
+        }
+        Assert.True(condition());
+    }
+
+    /// <summary>Puts a moving body with the tag onto the named object, as a hazard that rolls into it.</summary>
+    protected static void Hit(string name, string tag)
+    {
+        GameObject hazard = new GameObject("hazard") { tag = tag };
+        hazard.AddComponent<Collider>();
+        hazard.AddComponent<Rigidbody>().useGravity = false;
+        hazard.transform.position = Find(name).transform.position;
+        Do("wait 0.05");
+    }
+
     protected static GameObject Find(string name) => Engine.objects.Find(g => g.name == name);
 
     protected static bool Shown(string name) => Find(name)?.activeInHierarchy == true;

@@ -209,7 +209,7 @@ namespace UnityEngine
                 Console.WriteLine("Scene with build index " + buildIndex + " couldn't be loaded: it is not in the build settings");
                 return;
             }
-            objects.ToList().ForEach(g => g.destroyed = true);
+            objects.ForEach(g => g.destroyed = true);
             objects.Clear();
             routines.Clear();
             destroys.Clear();
