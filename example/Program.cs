@@ -98,7 +98,7 @@ public static class Program
                 }
                 break;
             case "click":
-                MonoBehaviour button = Engine.Behaviours().FirstOrDefault(b => b.GetType().GetMethod(words[1]) != null);
+                MonoBehaviour button = Engine.Active<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(words[1]) != null);
                 if (button == null)
                 {
                     Console.WriteLine("no button " + words[1] + " here");
@@ -116,14 +116,21 @@ public static class Program
         }
     }
 
+    /// <summary>
+    /// A direction as degrees right of +z and up from level: the drag that turns the straight-ahead
+    /// camera onto it.
+    /// </summary>
+    public static (double right, double up) Aim(Vector3 direction) =>
+        (Math.Atan2(direction.x, direction.z) * 180 / Math.PI,
+         Math.Atan2(direction.y, Math.Sqrt(direction.x * direction.x + direction.z * direction.z)) * 180 / Math.PI);
+
     static void State()
     {
         Console.WriteLine($"time scale {Time.timeScale}, ammo {bulletcounter.ammoAmount}, enemies left {enemeymoniter.enemiesLeft}");
         if (Camera.main)
         {
-            Vector3 f = Camera.main.transform.forward;
-            double yaw = Math.Atan2(f.x, f.z) * 180 / Math.PI, up = Math.Atan2(f.y, Math.Sqrt(f.x * f.x + f.z * f.z)) * 180 / Math.PI;
-            Console.WriteLine(FormattableString.Invariant($"main camera: field of view {Camera.main.fieldOfView}, aim {yaw:0.00} right, {up:0.00} up"));
+            var (right, up) = Aim(Camera.main.transform.forward);
+            Console.WriteLine(FormattableString.Invariant($"main camera: field of view {Camera.main.fieldOfView}, aim {right:0.00} right, {up:0.00} up"));
         }
         foreach (GameObject g in Engine.objects.Where(g => g.activeInHierarchy))
         {

@@ -68,8 +68,7 @@ public abstract class Play : IDisposable
     /// <summary>Press, drag the aim from straight ahead onto the named object, and release.</summary>
     protected static void ShootAt(string name)
     {
-        Vector3 d = Find(name).transform.position - new Vector3(0, 1.5f, 0);
-        double right = Math.Atan2(d.x, d.z) * 180 / Math.PI, up = Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI;
+        var (right, up) = Program.Aim(Find(name).transform.position - new Vector3(0, 1.5f, 0));
         Do("press", FormattableString.Invariant($"drag {right} {up}"), "release");
     }
 }

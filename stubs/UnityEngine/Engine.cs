@@ -59,14 +59,11 @@ namespace UnityEngine
             return prefab;
         }
 
-        public static List<MonoBehaviour> Behaviours() =>
-            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-
-        private static List<Collider> Colliders() =>
-            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
+        /// <summary>The components of the type on active scene objects.</summary>
+        public static List<T> Active<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         internal static List<Collider> Overlapping(Vector3 center, float radius) =>
-            Colliders().Where(c => Vector3.Distance(c.transform.position, center) <= radius + c.radius).ToList();
+            Active<Collider>().Where(c => Vector3.Distance(c.transform.position, center) <= radius + c.radius).ToList();
 
         private static void Call(Component target, string method, params object[] args)
         {
@@ -86,7 +83,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             now += Time.deltaTime;
 
-            List<MonoBehaviour> live = Behaviours();
+            List<MonoBehaviour> live = Active<MonoBehaviour>();
             List<MonoBehaviour> fresh = live.Where(b => !b.started).ToList();
             fresh.ForEach(b => Call(b, "Awake"));
             fresh.ForEach(b => { b.started = true; Call(b, "Start"); });
@@ -112,7 +109,7 @@ namespace UnityEngine
                 }
             }
 
-            foreach (Rigidbody body in objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(b => b != null))
+            foreach (Rigidbody body in Active<Rigidbody>())
             {
                 if (body.useGravity)
                 {
@@ -144,7 +141,7 @@ namespace UnityEngine
         /// </summary>
         private static void Triggers()
         {
-            List<Collider> colliders = Colliders();
+            List<Collider> colliders = Active<Collider>();
             Dictionary<Collider, Vector3> positions = colliders.ToDictionary(c => c, c => c.transform.position);
             HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
             List<(Collider a, Collider b)> entered = new List<(Collider, Collider)>();
