@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The scenes, laid out in code where Unity would load them from the editor's scene files, with each
 /// script's public and serialized fields set as the editor would. The camera stands at (0, 1.5, 0)
-/// looking down +z; nothing stands straight ahead, where the first tap's shot goes.
+/// looking down +z; nothing stands straight ahead, where a shot without a drag goes.
 /// </summary>
 public static class Levels
 {

@@ -69,8 +69,8 @@ public class Gun : MonoBehaviour
     void Update()
     {
         // countnum and isreleased make the press count once per shot until holdanim clears
-        // isreleased two seconds after firing.
-        if (Input.GetMouseButtonDown(0) && !isreleased && countnum == 0)
+        // isreleased two seconds after firing. The tap that ends the frozen intro takes no shot.
+        if (Input.GetMouseButtonDown(0) && !isreleased && countnum == 0 && Time.timeScale > 0)
         {
             countnum = 1;
 
@@ -157,9 +157,8 @@ public class Gun : MonoBehaviour
         bulletcounter.ammoAmount--;
         bulletcounter.shoot = true;
 
-        // Destroy on the Rigidbody removes only that component, so the bullet's GameObject stays
-        // in the scene.
-        Destroy(thisbullet, 6f);
+        // The whole bullet goes 6 s after the shot.
+        Destroy(thisbullet.gameObject, 6f);
 
     }
     /// <summary>

@@ -20,7 +20,7 @@ public class Leveinfo : MonoBehaviour
 
     void Update()
     {
-        if(Input.GetMouseButtonDown(0))
+        if(Input.GetMouseButtonDown(0) && info.activeSelf)
         {
             info.SetActive(false);
             panel.SetActive(false);

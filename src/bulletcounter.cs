@@ -90,7 +90,7 @@ public class bulletcounter : MonoBehaviour
 
 
         // islost makes the loss coroutine start once, and it ends in the game-over panel three
-        // seconds later.
+        // seconds later if an enemy is still left.
         if (ammoAmount == 0 & enemeymoniter.enemiesLeft >= 1 && !islost)
         {
             islost = true;
@@ -99,7 +99,8 @@ public class bulletcounter : MonoBehaviour
 
         if (innocent.isinnokill==true)
         {
-            // This runs every frame while the flag is set, so wait is queued again on each frame.
+            // Clearing the flag queues wait once for each hostage shot.
+            innocent.isinnokill = false;
             Invoke("wait", 1.5f);
         }
     }
@@ -107,6 +108,12 @@ public class bulletcounter : MonoBehaviour
     IEnumerator lost()
     {
         yield return new WaitForSeconds(3);
+
+        // The last bullet may still have killed the last enemy on its way.
+        if (enemeymoniter.enemiesLeft == 0)
+        {
+            yield break;
+        }
 
         gameover.SetActive(true);
 

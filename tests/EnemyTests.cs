@@ -33,7 +33,7 @@ public class EnemyTests : Play
     [Fact]
     public void CounterFollowsKillsAndTheWinComesTwoSecondsAfterTheLast()
     {
-        Level(tap: true);
+        Level();
         PlayerPrefs.SetInt("LevelCompleteAds", 2);
         Text counter = Find("enemy counter").GetComponent<Text>();
         Hit("idle enemy", "deadlyroll");
@@ -72,12 +72,13 @@ public class EnemyTests : Play
         Do("wait 0.2");
         Assert.True(Shown("game over"));
         Assert.Contains("sound lost", Printed);
+        Assert.Equal(Printed.IndexOf("sound lost"), Printed.LastIndexOf("sound lost"));
     }
 
     [Fact]
     public void EnemyReachingTheEscapeLineShowsTheLostPanel()
     {
-        Level(tap: true);
+        Level();
         Do("wait 29");
         Assert.False(Shown("game over"));
         Do("wait 2");

@@ -34,7 +34,7 @@ public class MenuTests : Play
     [Fact]
     public void IntroStaysFrozenUntilTheFirstTap()
     {
-        Level();
+        Level(tap: false);
         Do("wait 1");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("info") && Shown("panel") && Shown("start hint"));
@@ -42,6 +42,9 @@ public class MenuTests : Play
         Do("press");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Shown("info") || Shown("panel"));
+        // That tap takes no shot.
+        Do("release");
+        Assert.Equal(8, bulletcounter.ammoAmount);
         Do("wait 1.9");
         Assert.True(Shown("start hint"));
         Do("wait 0.1");

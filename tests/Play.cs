@@ -31,8 +31,8 @@ public abstract class Play : IDisposable
 
     protected static void Do(params string[] lines) => Array.ForEach(lines, Program.Do);
 
-    /// <summary>Into the level from the title; a tap ends the frozen intro and fires straight ahead.</summary>
-    protected static void Level(bool tap = false)
+    /// <summary>Into the level from the title, and unless told otherwise a tap that ends the frozen intro.</summary>
+    protected static void Level(bool tap = true)
     {
         Do("click TapToStart", "wait 0.05");
         if (tap)

@@ -67,7 +67,7 @@ public class PropTests : Play
     [Fact]
     public void MoversLoopTheirWaypoints()
     {
-        Level(tap: true);
+        Level();
         Do("wait 7");
         // Out, back and out again; each turns 0.1 short of its waypoint. Stuck at the far end, the car
         // would stand at x 12, the barrel at -4 and the hostage at 12.

@@ -59,6 +59,7 @@ public class ShootingTests : Play
         Find("idle enemy").GetComponent<idleenemey>().idlekill();
         Find("idle enemy 2").GetComponent<idleenemey>().idlekill();
         Gun gun = Find("player").GetComponent<Gun>();
+        bulletcounter.ammoAmount = 1;
         ShootAt("enemy");
 
         Assert.Equal(0.4f, Time.timeScale);
@@ -74,6 +75,11 @@ public class ShootingTests : Play
         Assert.False(Shown("follow camera"));
         Do("wait 0.1");
         Assert.Equal(100, gun.Speed);
+
+        // That last round killed the last enemy: a win, and no loss.
+        Do("wait 4.5");
+        Assert.True(Shown("win panel"));
+        Assert.False(Shown("game over"));
     }
 
     [Fact]
