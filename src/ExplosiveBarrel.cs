@@ -41,22 +41,22 @@ public class ExplosiveBarrel : MonoBehaviour
             }
         }
 
-        foreach (Collider woodBarrel in Physics.OverlapSphere(transform.position, range))
+        foreach (Collider cl in Physics.OverlapSphere(transform.position, range))
         {
-            woodenbox _woden = woodBarrel.GetComponent<woodenbox>();
-            if (_woden != null)
+            woodenbox box = cl.GetComponent<woodenbox>();
+            if (box != null)
             {
-                _woden.destruct();
+                box.destruct();
             }
 
-            platformcollider platform = woodBarrel.GetComponent<platformcollider>();
+            platformcollider platform = cl.GetComponent<platformcollider>();
 
             if (platform != null)
             {
                 platform.broke();
             }
 
-            idleenemey idle = woodBarrel.GetComponent<idleenemey>();
+            idleenemey idle = cl.GetComponent<idleenemey>();
 
             if(idle!=null)
             {
@@ -65,9 +65,9 @@ public class ExplosiveBarrel : MonoBehaviour
         }
 
 
-        foreach (Collider fo in Physics.OverlapSphere(transform.position, range))
+        foreach (Collider cl in Physics.OverlapSphere(transform.position, range))
         {
-            Rigidbody rb = fo.GetComponent<Rigidbody>();
+            Rigidbody rb = cl.GetComponent<Rigidbody>();
 
             if (rb != null)
             {
