@@ -12,7 +12,7 @@ public class Gun : MonoBehaviour
 
     public float Speed = 10;
 
-    private int countnum;
+    private int presscount;
 
     public Animator Player;
 
@@ -36,7 +36,7 @@ public class Gun : MonoBehaviour
 
     private Transform rotateCamera;
 
-    private Vector3 StartCameraPos;
+    private Vector3 StartCameraAngles;
 
     public float Ejectspeed;
 
@@ -62,17 +62,17 @@ public class Gun : MonoBehaviour
 
         Time.timeScale = 1f;
 
-        StartCameraPos = new Vector3(0, 0, 0);
+        StartCameraAngles = new Vector3(0, 0, 0);
     }
 
     
     void Update()
     {
-        // countnum and isreleased make the press count once per shot until holdanim clears
+        // presscount and isreleased make the press count once per shot until holdanim clears
         // isreleased two seconds after firing. The tap that ends the frozen intro takes no shot.
-        if (Input.GetMouseButtonDown(0) && !isreleased && countnum == 0 && Time.timeScale > 0)
+        if (Input.GetMouseButtonDown(0) && !isreleased && presscount == 0 && Time.timeScale > 0)
         {
-            countnum = 1;
+            presscount = 1;
 
             CameraRotation.isShoot = true;
             print("CALLED!!");
@@ -85,7 +85,7 @@ public class Gun : MonoBehaviour
         }
         if (Input.GetMouseButtonUp(0) && !isreleased && CameraRotation.isShoot == true)
         {
-            countnum = 0;
+            presscount = 0;
             ScopeView.SetActive(false);
             print("RemoveMarker!!");
 
@@ -117,7 +117,8 @@ public class Gun : MonoBehaviour
         // Speed and only later shots use 25 or 100.
         thisbullet.velocity = transform.TransformVector(Camera.main.transform.forward * Speed);
 
-        // Only the final enemy triggers the bullet camera. Time runs at 0.4 until Tim restores it.
+        // Only the final enemy triggers the bullet camera. Time runs at 0.4 until endbullettime
+        // restores it.
         if (enemeymoniter.enemiesLeft == 1)
         {
             Bullet.isspcl = true;
@@ -146,7 +147,7 @@ public class Gun : MonoBehaviour
 
             StartCoroutine(splbullettime());
 
-            StartCoroutine(Tim());
+            StartCoroutine(endbullettime());
 
         }
 
@@ -191,11 +192,11 @@ public class Gun : MonoBehaviour
 
         Maincamera.fieldOfView = normalFOV;
         sfx.instance.sniperreload();
-        Maincamera.transform.rotation = Quaternion.Euler(StartCameraPos);
+        Maincamera.transform.rotation = Quaternion.Euler(StartCameraAngles);
     }
 
 
-    IEnumerator Tim()
+    IEnumerator endbullettime()
     {
         // WaitForSeconds uses scaled time, so at scale 0.4 this lasts about 1.75 real seconds.
         yield return new WaitForSeconds(0.7f);
@@ -211,8 +212,8 @@ public class Gun : MonoBehaviour
 
     IEnumerator splbullettime()
     {
-        // This starts together with Tim at time scale 0.4 and finishes 0.1 scaled seconds after
-        // it, so the camera is re-parented after the main camera returns.
+        // This starts together with endbullettime at time scale 0.4 and finishes 0.1 scaled seconds
+        // after it, so the camera is re-parented after the main camera returns.
         yield return new WaitForSeconds(0.8f);
         fcamp.transform.parent = dollyposition.transform;
         Speed = 100f;
