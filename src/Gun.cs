@@ -62,7 +62,7 @@ public class Gun : MonoBehaviour
 
         Time.timeScale = 1f;
 
-        StartCameraAngles = new Vector3(0, 0, 0);
+        StartCameraAngles = Vector3.zero;
     }
 
     
@@ -135,7 +135,7 @@ public class Gun : MonoBehaviour
 
             fcamp.transform.position = dollyposition.transform.position;
 
-            fcamp.transform.rotation = Quaternion.Euler(0, 0, 0);
+            fcamp.transform.rotation = Quaternion.identity;
                                                  
                                                    
                                                    
